@@ -12,6 +12,8 @@ namespace Vintasoft.Barcode
     public class PdfImageViewer : IDisposable
     {
         PdfDocument document;
+        int imagesPage = -1;
+        List<IPdfImage> images;
 
         public PdfImageViewer(string path)
         {
@@ -23,9 +25,15 @@ namespace Vintasoft.Barcode
             get { return document.NumberOfPages; }
         }
 
+        // The images of the page last asked for.
         List<IPdfImage> Images(int pageIndex)
         {
-            return document.GetPage(pageIndex + 1).GetImages().ToList();
+            if (pageIndex != imagesPage)
+            {
+                images = document.GetPage(pageIndex + 1).GetImages().ToList();
+                imagesPage = pageIndex;
+            }
+            return images;
         }
 
         // An image's name is its place on its page.
