@@ -89,7 +89,7 @@ namespace BceLib
                     {
                         //+ check if page in pagelist
                         if ((readSettings.Pages.Count == 0)
-                                || readSettings.Pages.Contains(i))
+                                || readSettings.Pages.Contains(i + 1))
                         {
                             //Select the active frame.
                             img.SelectActiveFrame(dimension, i);

@@ -43,7 +43,7 @@ namespace BceLib.Tests
             Assert.InRange(qr.PosX, 20, 170);
             Assert.InRange(qr.PosY, 20, 170);
 
-            settings.Pages.Add(1);
+            settings.Pages.Add(2);
             Assert.Equal("1 Code39 SECOND", Found(BceReader.ReadBcFromDocument(settings)));
         }
 
