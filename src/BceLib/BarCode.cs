@@ -25,10 +25,7 @@ namespace BceLib
 
             content = Regex.Replace(content, @"^[\.\r\n]", string.Empty, RegexOptions.Multiline);
 
-            byte[] encryted = System.Text.Encoding.UTF8.GetBytes(content);
-
-
-            Content = Convert.ToBase64String(encryted);
+            Content = Convert.ToBase64String(Encoding.UTF8.GetBytes(content));
         }
     }
 }
