@@ -5,23 +5,14 @@ namespace BceLib
 {
     public class Base64Text
     {
-        static  string s;
-        static byte[] _decryted;
-        static byte[] _encryted;
-
-       
         public static string DecryptedString(string str)
         {
-            _decryted = Convert.FromBase64String(str);
-            s = Encoding.UTF8.GetString(_decryted, 0, _decryted.Length);
-            return s;
+            return Encoding.UTF8.GetString(Convert.FromBase64String(str));
         }
 
         public static string EncryptedString(string str)
         {
-            _encryted = Encoding.UTF8.GetBytes(str);
-            s = Convert.ToBase64String(_encryted);
-            return s;
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(str));
         }
     }
 }
