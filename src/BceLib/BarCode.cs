@@ -25,7 +25,7 @@ namespace BceLib
 
             content = Regex.Replace(content, @"^[\.\r\n]", string.Empty, RegexOptions.Multiline);
 
-            Content = Convert.ToBase64String(Encoding.UTF8.GetBytes(content));
+            Content = Base64Text.EncryptedString(content);
         }
     }
 }
